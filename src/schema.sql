@@ -15,5 +15,6 @@ INSERT INTO ClientConfiguration VALUES ('localhost', 25, '', '', 0);
 -- Ejemplo: subconjunto 1 sobre Documentos con un botón que muestra sus parámetros
 CREATE TABLE Documentos (Id INTEGER PRIMARY KEY, Nombre TEXT, Correo TEXT);
 INSERT INTO Documentos (Nombre, Correo) VALUES ('Contrato', 'ana@ejemplo.mx'), ('Factura', 'luis@ejemplo.mx'), ('Recibo', 'eva@ejemplo.mx');
-INSERT INTO Subconjuntos (Id, Nombre, SentenciaSQL) VALUES (1, 'Documentos', 'SELECT * FROM Documentos');
+INSERT INTO Subconjuntos (Id, Nombre, SentenciaSQL, EmailTemplate) VALUES (1, 'Documentos', 'SELECT * FROM Documentos', 'Notificacion');
+INSERT INTO EmailTemplates (Nombre, EmailSender, DisplayName, Subject, Body) VALUES ('Notificacion', 'ebook@ejemplo.mx', 'eBook', 'Documento', 'Tiene un documento por revisar.');
 INSERT INTO Botones (ProgramName, ProgramSectionName, IdConfiguracion, Prompt, Description, ExePath, ExeParameters) VALUES ('xEBC560013', 'Documentos', 1, 'Mostrar', 'Escribe los parámetros del documento', '/bin/echo', '&USR &Id DOC=&Nombre');
