@@ -10,7 +10,7 @@ using System.Windows.Forms;
 
 namespace DevExpress.Utils
 {
-	public enum FormatType { None, Numeric, DateTime }
+	public enum FormatType { None, DateTime }
 
 	// Formato de una columna: el texto de formato es el de su estilo de celda
 	public class FormatInfo
@@ -154,9 +154,11 @@ namespace DevExpress.XtraGrid.Views.Grid
 		public object GetRow(int RowHandle) => GridControl.Rows[RowHandle].DataBoundItem;
 		public void ClearSelection() => GridControl.ClearSelection();
 
-		// Vuelve a crear las columnas a partir del origen de datos
+		// Crea las columnas a partir del origen de datos, si la grilla no las generó al asignarlo
 		public void PopulateColumns()
 		{
+			if (GridControl.Columns.Count > 0)
+				return;
 			var Source = GridControl.DataSource;
 			GridControl.DataSource = null;
 			GridControl.DataSource = Source;
