@@ -117,6 +117,7 @@ namespace LORVAVEX.MINETRA.WinForms.eBOOK.Forms
 
 						if (SearchCriteria is object && SearchCriteria.Id > 0)
 						{
+							int ImagesCount = LargeImageCollection.Images.Count;
 							// Carga la imágen asociada al botón si no existe el archivo
 							if (!System.IO.File.Exists(SearchCriteria.IconPath))
 							{
@@ -137,7 +138,7 @@ namespace LORVAVEX.MINETRA.WinForms.eBOOK.Forms
 							ButtonItem.Caption = SearchCriteria.Prompt;
 							ButtonItem.Description = SearchCriteria.Description;
 							ButtonItem.Name = "Button" + Conversions.ToString(i);
-							ButtonItem.LargeImageIndex = System.Convert.ToInt32(LargeImageCollection.Images.Count - 1);
+							ButtonItem.LargeImageIndex = System.Convert.ToInt32(LargeImageCollection.Images.Count > ImagesCount ? LargeImageCollection.Images.Count - 1 : -1);
 							ButtonItem.Tag = SearchCriteria;
 							ButtonItem.Visibility = (DevExpress.XtraBars.BarItemVisibility)Conversions.ToInteger(Interaction.IIf(SearchCriteria.Enabled, DevExpress.XtraBars.BarItemVisibility.Always, DevExpress.XtraBars.BarItemVisibility.Never));
 
@@ -148,6 +149,7 @@ namespace LORVAVEX.MINETRA.WinForms.eBOOK.Forms
 						// Aumenta el contador de botones
 						i += 1;
 					}
+					result = true;
 				}
 			}
 			catch (Exception ex)
@@ -295,7 +297,7 @@ namespace LORVAVEX.MINETRA.WinForms.eBOOK.Forms
 												string[] Vars = Strings.Split(ParameterName, ";");
 												if (Vars is object && Vars.Count() > 0)
 												{
-													foreach (var ParameterItem in Vars)
+													foreach (var ParameterItem in Vars.Where(Item => Item.Contains("=")))
 													{
 														string Par = ParameterItem.Substring(0, Strings.InStr(ParameterItem, "=", CompareMethod.Binary) - 1);
 														string Value = ParameterItem.Substring(Strings.InStr(ParameterItem, "=", CompareMethod.Binary));
@@ -378,7 +380,7 @@ namespace LORVAVEX.MINETRA.WinForms.eBOOK.Forms
 					{
 						SetProgramMessage("Cargando los datos del subconjunto...");
 						// Recupera la lista de procesos del subconjunto
-						if (m_Subset.Processes is object & m_Subset.Processes.Count > 0)
+						if (m_Subset.Processes is object && m_Subset.Processes.Count > 0)
 						{
 							foreach (CoreFoundation.eBook.EntityObjects.InternalBooks.CLS_SubsetProcessInfo SubsetProcessInfo in m_Subset.Processes)
 							{
@@ -399,6 +401,7 @@ namespace LORVAVEX.MINETRA.WinForms.eBOOK.Forms
 			}
 			catch (Exception ex)
 			{
+				MessageBox.Show(string.Format("ProcessButtonItem_ItemClick: {0}", ex.Message));
 			}
 			finally
 			{
@@ -417,6 +420,11 @@ namespace LORVAVEX.MINETRA.WinForms.eBOOK.Forms
 				List<string> PendientesSend = new List<string>();
 				PendientesSend.Add(E_mail);
 				var MailTemplateInfo = WinForms.Common.Classes.CLS_Email.GetOrEditEmailTemplateConfig(m_Subset.EmailTemplate);
+				if (MailTemplateInfo is null)
+				{
+					return;
+				}
+
 				using (var withBlock = new WinForms.eBook.Forms.xFrmMailTemplate())
 				{
 					// campos de edición de configuración de correo (valores default)
@@ -436,11 +444,6 @@ namespace LORVAVEX.MINETRA.WinForms.eBOOK.Forms
 					withBlock.DisplaySaveButton = false;
 					withBlock.IntegradorId = 0;
 					// Muestra la forma de correo
-					if (MailTemplateInfo is null)
-					{
-						return;
-					}
-
 					MailTemplateInfo = WinForms.Common.Classes.CLS_Email.ShowAndEditEmailTemplateConfig(MailTemplateInfo, Document_ID, PendientesSend, 0);
 					if (MailTemplateInfo is object)
 					{

@@ -71,6 +71,22 @@ public class SubsetTests
 	}
 
 	[Fact]
+	public void ProcessButtonShowsFailure()
+	{
+		using (var Form = Open("UPDATE Botones SET ExePath = 'no-existe'"))
+		{
+			// Cierra el mensaje que la forma abra y guarda su título
+			string Shown = null;
+			using (var Timer = new Timer { Interval = 200, Enabled = true })
+			{
+				Timer.Tick += (sender, e) => Application.OpenForms.Cast<Form>().Where(Box => Box != Form).ToList().ForEach(Box => { Shown = Box.Text; Box.Close(); });
+				Form.ProcessesRibbonPageGroup.ItemLinks[0].Item.PerformClick();
+			}
+			Assert.NotNull(Shown);
+		}
+	}
+
+	[Fact]
 	public void ProcessButtonSavesGridEdits()
 	{
 		using (var Form = Open("UPDATE Subconjuntos SET AllowEditOnGrid = 1; UPDATE Botones SET ExePath = @p0", Script()))
