@@ -7,7 +7,7 @@ namespace PROCNASA
 {
 	public class CLS_UsuarioInfo
 	{
-		public string Login, Password, Iniciales;
+		public string Login, Password;
 	}
 
 	public static class GLOBAL

@@ -2,10 +2,8 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Data;
-using System.Drawing;
 using System.IO;
 using System.Linq;
-using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
@@ -69,7 +67,7 @@ namespace LORVAVEX.MINETRA.WinForms.eBOOK.Forms
 							{
 								if (TempGridCheckMarksSelection.SelectedCount > 0)
 								{
-									for (int i = 0, loopTo = TempGridCheckMarksSelection.SelectedCount - 1; i <= loopTo; i++)
+									for (int i = 0; i < TempGridCheckMarksSelection.SelectedCount; i++)
 										Lista.Add(((DataRowView)TempGridCheckMarksSelection.GetSelectedRow(i))[ColumnName].ToString().Trim());
 								}
 							}
@@ -138,7 +136,7 @@ namespace LORVAVEX.MINETRA.WinForms.eBOOK.Forms
 							ButtonItem.Caption = SearchCriteria.Prompt;
 							ButtonItem.Description = SearchCriteria.Description;
 							ButtonItem.Name = "Button" + Conversions.ToString(i);
-							ButtonItem.LargeImageIndex = System.Convert.ToInt32(LargeImageCollection.Images.Count > ImagesCount ? LargeImageCollection.Images.Count - 1 : -1);
+							ButtonItem.LargeImageIndex = LargeImageCollection.Images.Count > ImagesCount ? LargeImageCollection.Images.Count - 1 : -1;
 							ButtonItem.Tag = SearchCriteria;
 							ButtonItem.Visibility = (DevExpress.XtraBars.BarItemVisibility)Conversions.ToInteger(Interaction.IIf(SearchCriteria.Enabled, DevExpress.XtraBars.BarItemVisibility.Always, DevExpress.XtraBars.BarItemVisibility.Never));
 
@@ -193,7 +191,7 @@ namespace LORVAVEX.MINETRA.WinForms.eBOOK.Forms
 							string ParameterName = Parameter;
 							if (!string.IsNullOrEmpty(ParameterName))
 							{
-								switch (ParameterName.Trim().ToUpper() ?? "")
+								switch (ParameterName.Trim().ToUpper())
 								{
 									case "&USR":
 										{
@@ -245,7 +243,7 @@ namespace LORVAVEX.MINETRA.WinForms.eBOOK.Forms
 															SelectFilterBarEditItem FilterEditItem = (SelectFilterBarEditItem)NewLateBinding.LateGet(FilterItem, null, "Item", new object[0], null, null, null);
 															if (FilterEditItem.FieldName.ToUpper().Equals(ParameterName.ToUpper()))
 															{
-																ProcessParameters.Add(RuntimeHelpers.GetObjectValue(Interaction.IIf(ParameterWithAmpersand, string.Format("${0}", ParameterName), ParameterName)), RuntimeHelpers.GetObjectValue(FilterEditItem.EditValue));
+																ProcessParameters.Add(Interaction.IIf(ParameterWithAmpersand, string.Format("${0}", ParameterName), ParameterName), FilterEditItem.EditValue);
 															}
 
 															FilterEditItem = null;
@@ -266,7 +264,7 @@ namespace LORVAVEX.MINETRA.WinForms.eBOOK.Forms
 														{
 															string ValuesSelected = "";
 															// Obtiene la lista de ids seleccionados
-															for (int i = 0, loopTo1 = TempGridCheckMarksSelection.SelectedCount - 1; i <= loopTo1; i++)
+															for (int i = 0; i < TempGridCheckMarksSelection.SelectedCount; i++)
 															{
 																var SelectedObject = (DataRowView)TempGridCheckMarksSelection.GetSelectedRow(i);
 
@@ -277,7 +275,7 @@ namespace LORVAVEX.MINETRA.WinForms.eBOOK.Forms
 																}
 															}
 
-															ProcessParameters.Add(RuntimeHelpers.GetObjectValue(Interaction.IIf(ParameterWithAmpersand, string.Format("&{0}", ParameterName), ParameterName)), ValuesSelected);
+															ProcessParameters.Add(Interaction.IIf(ParameterWithAmpersand, string.Format("&{0}", ParameterName), ParameterName), ValuesSelected);
 														}
 													}
 													else
@@ -286,7 +284,7 @@ namespace LORVAVEX.MINETRA.WinForms.eBOOK.Forms
 																											  // Verifica solo si la columna existe en el datasource...
 														if (!string.IsNullOrEmpty(ParameterName) && RowSelected is object && RowSelected.Table.Columns.Contains(ParameterName) && Information.IsDBNull(RowSelected[ParameterName]) == false)
 														{
-															ProcessParameters.Add(RuntimeHelpers.GetObjectValue(Interaction.IIf(ParameterWithAmpersand, string.Format("&{0}", ParameterName), ParameterName)), RowSelected[ParameterName]);
+															ProcessParameters.Add(Interaction.IIf(ParameterWithAmpersand, string.Format("&{0}", ParameterName), ParameterName), RowSelected[ParameterName]);
 														}
 													}
 												}
@@ -312,7 +310,7 @@ namespace LORVAVEX.MINETRA.WinForms.eBOOK.Forms
 															{
 																string ValuesSelected = "";
 																// Obtiene la lista de ids seleccionados
-																for (int i = 0, loopTo2 = TempGridCheckMarksSelection.SelectedCount - 1; i <= loopTo2; i++)
+																for (int i = 0; i < TempGridCheckMarksSelection.SelectedCount; i++)
 																{
 																	var SelectedObject = (DataRowView)TempGridCheckMarksSelection.GetSelectedRow(i);
 
@@ -386,7 +384,7 @@ namespace LORVAVEX.MINETRA.WinForms.eBOOK.Forms
 							{
 								// Si hay un registro con el nombre del proceso seleccionado y si
 								// actualizar el subconjunto es verdadero entonces se actualiza el registro
-								if (Operators.CompareString(SubsetProcessInfo.ProcessName, ButtonClickedInfo.Prompt, false) == 0 & SubsetProcessInfo.UpdateAfterExecution)
+								if (Operators.CompareString(SubsetProcessInfo.ProcessName, ButtonClickedInfo.Prompt, false) == 0 && SubsetProcessInfo.UpdateAfterExecution)
 								{
 									UpdateBarButtonItem.PerformClick();
 								}
@@ -466,10 +464,10 @@ namespace LORVAVEX.MINETRA.WinForms.eBOOK.Forms
 			{
 				if (TempGridCheckMarksSelection.SelectedCount > 0)
 				{
-					int[] SelectedIds = new int[TempGridCheckMarksSelection.SelectedCount - 1 + 1];
+					int[] SelectedIds = new int[TempGridCheckMarksSelection.SelectedCount];
 
 					// Obtiene la lista de ids seleccionados
-					for (int i = 0, loopTo = TempGridCheckMarksSelection.SelectedCount - 1; i <= loopTo; i++)
+					for (int i = 0; i < TempGridCheckMarksSelection.SelectedCount; i++)
 					{
 						SelectedIds[i] = Conversions.ToInteger(((DataRowView)TempGridCheckMarksSelection.GetSelectedRow(i))[Column.FieldName]);
 						if (m_Subset.IdCicloDeFirmas > 0)
@@ -526,18 +524,16 @@ namespace LORVAVEX.MINETRA.WinForms.eBOOK.Forms
 	  /// </summary>
 		public void LoadScheduleConfiguration()
 		{
+			if (m_ScheduleConfigInfo is null)
 			{
-				if (m_ScheduleConfigInfo is null)
+				var Config = new CoreFoundation.eBook.BusinessLayer.InternalBooks.CLS_ScheduleConfigBAL();
+				if (m_CicloFirmasInfo is object && m_CicloFirmasInfo.ScheduleId > 0)
 				{
-					var Config = new CoreFoundation.eBook.BusinessLayer.InternalBooks.CLS_ScheduleConfigBAL();
-					if (m_CicloFirmasInfo is object && m_CicloFirmasInfo.ScheduleId > 0)
-					{
-						m_ScheduleConfigInfo = Config.GetScheduleConfig(m_CicloFirmasInfo.ScheduleId);
-					}
-					else
-					{
-						m_ScheduleConfigInfo = Config.GetScheduleConfig("iAgendaSistema");
-					}
+					m_ScheduleConfigInfo = Config.GetScheduleConfig(m_CicloFirmasInfo.ScheduleId);
+				}
+				else
+				{
+					m_ScheduleConfigInfo = Config.GetScheduleConfig("iAgendaSistema");
 				}
 			}
 		}
@@ -551,7 +547,6 @@ namespace LORVAVEX.MINETRA.WinForms.eBOOK.Forms
 			{
 				var m_gruposFirmantesBAL = new CoreFoundation.eBook.BusinessLayer.InternalBooks.CLS_GruposFirmantesBAL();
 				var m_pasoFlujoBAL = new CoreFoundation.eBook.BusinessLayer.InternalBooks.CLS_PasosFlujoDeTrabajoBAL();
-				_ = PROCNASA.GLOBAL.gUsuario.Iniciales;
 				if (m_TipoFirma == 4)
 				{
 					SubSetGridView.BestFitColumns();
@@ -572,7 +567,7 @@ namespace LORVAVEX.MINETRA.WinForms.eBOOK.Forms
 					}
 				}
 			}
-			catch (Exception ex)
+			catch (Exception)
 			{
 			}
 		}
