@@ -111,15 +111,13 @@ namespace LORVAVEX.MINETRA.WinForms.eBOOK.Forms
 					int i = 0;
 					foreach (var ButtonInfo in ButtonsList)
 					{
-						SearchCriteria = ButtonInfo;
-
-						if (SearchCriteria is object && SearchCriteria.Id > 0)
+						if (ButtonInfo is object && ButtonInfo.Id > 0)
 						{
 							int ImagesCount = LargeImageCollection.Images.Count;
 							// Carga la imágen asociada al botón si no existe el archivo
-							if (!System.IO.File.Exists(SearchCriteria.IconPath))
+							if (!System.IO.File.Exists(ButtonInfo.IconPath))
 							{
-								byte[] ImageBuffer = ButtonBL.DownloadIconImageFile(SearchCriteria.Id);
+								byte[] ImageBuffer = ButtonBL.DownloadIconImageFile(ButtonInfo.Id);
 								if (ImageBuffer is object && ImageBuffer.Length > 0)
 								{
 									LargeImageCollection.AddImage(System.Drawing.Image.FromStream(new MemoryStream(ImageBuffer)));
@@ -128,17 +126,17 @@ namespace LORVAVEX.MINETRA.WinForms.eBOOK.Forms
 							else
 							{
 								// Carga la imágen asociada al botón desde el archivo
-								LargeImageCollection.AddImage(System.Drawing.Image.FromFile(SearchCriteria.IconPath));
+								LargeImageCollection.AddImage(System.Drawing.Image.FromFile(ButtonInfo.IconPath));
 							}
 
 							// Crea el botón
 							DevExpress.XtraBars.BarButtonItem ButtonItem = new DevExpress.XtraBars.BarButtonItem();
-							ButtonItem.Caption = SearchCriteria.Prompt;
-							ButtonItem.Description = SearchCriteria.Description;
+							ButtonItem.Caption = ButtonInfo.Prompt;
+							ButtonItem.Description = ButtonInfo.Description;
 							ButtonItem.Name = "Button" + Conversions.ToString(i);
 							ButtonItem.LargeImageIndex = LargeImageCollection.Images.Count > ImagesCount ? LargeImageCollection.Images.Count - 1 : -1;
-							ButtonItem.Tag = SearchCriteria;
-							ButtonItem.Visibility = (DevExpress.XtraBars.BarItemVisibility)Conversions.ToInteger(Interaction.IIf(SearchCriteria.Enabled, DevExpress.XtraBars.BarItemVisibility.Always, DevExpress.XtraBars.BarItemVisibility.Never));
+							ButtonItem.Tag = ButtonInfo;
+							ButtonItem.Visibility = (DevExpress.XtraBars.BarItemVisibility)Conversions.ToInteger(Interaction.IIf(ButtonInfo.Enabled, DevExpress.XtraBars.BarItemVisibility.Always, DevExpress.XtraBars.BarItemVisibility.Never));
 
 							// Agrega el botón al grupo indicado
 							ProcessRibbonPageGroup.ItemLinks.Add(ButtonItem);
@@ -232,7 +230,7 @@ namespace LORVAVEX.MINETRA.WinForms.eBOOK.Forms
 												// Se trata de un filtro
 												if (Operators.CompareString(FirstChar, "$", false) == 0)
 												{
-													bool ParameterWithAmpersand = Strings.InStr(ParameterName, "$", CompareMethod.Binary) > 0;
+													bool ParameterWithDollarSign = Strings.InStr(ParameterName, "$", CompareMethod.Binary) > 0;
 													ParameterName = ParameterName.Replace("$", "");
 
 													// se carga el valor del combo box correspondiente
@@ -243,7 +241,7 @@ namespace LORVAVEX.MINETRA.WinForms.eBOOK.Forms
 															SelectFilterBarEditItem FilterEditItem = (SelectFilterBarEditItem)NewLateBinding.LateGet(FilterItem, null, "Item", new object[0], null, null, null);
 															if (FilterEditItem.FieldName.ToUpper().Equals(ParameterName.ToUpper()))
 															{
-																ProcessParameters.Add(Interaction.IIf(ParameterWithAmpersand, string.Format("${0}", ParameterName), ParameterName), FilterEditItem.EditValue);
+																ProcessParameters.Add(Interaction.IIf(ParameterWithDollarSign, string.Format("${0}", ParameterName), ParameterName), FilterEditItem.EditValue);
 															}
 
 															FilterEditItem = null;
@@ -423,24 +421,24 @@ namespace LORVAVEX.MINETRA.WinForms.eBOOK.Forms
 					return;
 				}
 
-				using (var withBlock = new WinForms.eBook.Forms.xFrmMailTemplate())
+				using (var MailTemplateForm = new WinForms.eBook.Forms.xFrmMailTemplate())
 				{
 					// campos de edición de configuración de correo (valores default)
-					withBlock.SenderEmailAddress = MailTemplateInfo.EmailSender;
-					if (Operators.CompareString(withBlock.SenderEmailAddress.Trim(), "", false) != 0)
+					MailTemplateForm.SenderEmailAddress = MailTemplateInfo.EmailSender;
+					if (Operators.CompareString(MailTemplateForm.SenderEmailAddress.Trim(), "", false) != 0)
 					{
 						// Si es una configuración previamente conocid,  entonces
 						// se bloquea el campo de correo para evitar que el usuario edite la información
-						withBlock.EmailTextEdit.Properties.ReadOnly = true;
+						MailTemplateForm.EmailTextEdit.Properties.ReadOnly = true;
 					}
-					withBlock.DocumentId = Document_ID;
-					withBlock.IdMailTemplate = MailTemplateInfo.Id;
-					withBlock.EmailBody = MailTemplateInfo.Body;
-					withBlock.DisplayName = MailTemplateInfo.DisplayName;
-					withBlock.SenderEmailAddress = MailTemplateInfo.EmailSender;
-					withBlock.Subject = MailTemplateInfo.Subject;
-					withBlock.DisplaySaveButton = false;
-					withBlock.IntegradorId = 0;
+					MailTemplateForm.DocumentId = Document_ID;
+					MailTemplateForm.IdMailTemplate = MailTemplateInfo.Id;
+					MailTemplateForm.EmailBody = MailTemplateInfo.Body;
+					MailTemplateForm.DisplayName = MailTemplateInfo.DisplayName;
+					MailTemplateForm.SenderEmailAddress = MailTemplateInfo.EmailSender;
+					MailTemplateForm.Subject = MailTemplateInfo.Subject;
+					MailTemplateForm.DisplaySaveButton = false;
+					MailTemplateForm.IntegradorId = 0;
 					// Muestra la forma de correo
 					MailTemplateInfo = WinForms.Common.Classes.CLS_Email.ShowAndEditEmailTemplateConfig(MailTemplateInfo, Document_ID, PendientesSend, 0);
 					if (MailTemplateInfo is object)
@@ -545,12 +543,12 @@ namespace LORVAVEX.MINETRA.WinForms.eBOOK.Forms
 		{
 			try
 			{
-				var m_gruposFirmantesBAL = new CoreFoundation.eBook.BusinessLayer.InternalBooks.CLS_GruposFirmantesBAL();
-				var m_pasoFlujoBAL = new CoreFoundation.eBook.BusinessLayer.InternalBooks.CLS_PasosFlujoDeTrabajoBAL();
+				var GruposFirmantesBAL = new CoreFoundation.eBook.BusinessLayer.InternalBooks.CLS_GruposFirmantesBAL();
+				var PasoFlujoBAL = new CoreFoundation.eBook.BusinessLayer.InternalBooks.CLS_PasosFlujoDeTrabajoBAL();
 				if (m_TipoFirma == 4)
 				{
 					SubSetGridView.BestFitColumns();
-					DataTable dtGruposFirmantes = m_CicloFirmasInfo.TipodeCiclo == CoreFoundation.eBook.EntityObjects.InternalBooks.CLS_CicloDeFirmasInfo.eTipoDeCiclo.FLUJO_TRABAJO ? m_pasoFlujoBAL.GetEntityObject_dt(m_CicloFirmasInfo.Id) : m_gruposFirmantesBAL.GetEntityObjects(m_CicloFirmasInfo.Id);
+					DataTable dtGruposFirmantes = m_CicloFirmasInfo.TipodeCiclo == CoreFoundation.eBook.EntityObjects.InternalBooks.CLS_CicloDeFirmasInfo.eTipoDeCiclo.FLUJO_TRABAJO ? PasoFlujoBAL.GetEntityObject_dt(m_CicloFirmasInfo.Id) : GruposFirmantesBAL.GetEntityObjects(m_CicloFirmasInfo.Id);
 					if (dtGruposFirmantes is object)
 					{
 						string strClave = string.Empty;
